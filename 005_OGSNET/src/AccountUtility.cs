@@ -1,0 +1,30 @@
+using System;
+using System.Security.Principal;
+using System.IO;
+using System.Windows.Forms;
+
+namespace OGSNET {
+	class AccountUtility {
+		public static string GetCurrentUserSid() {
+			WindowsIdentity winID = WindowsIdentity.GetCurrent();
+			SecurityIdentifier computerSID = winID.User;
+			string sid = computerSID.ToString();
+			return sid;
+		}
+
+		public static string GetSaveFolderPath() {
+			string savedir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+			// The folder is named after the product and lives under the roaming application data
+			// folder.
+			savedir += '\\' + Application.ProductName;
+
+			// The lock keeps threads in this process from creating the folder at the same time.
+			lock (typeof(AccountUtility)) {
+				if (!Directory.Exists(savedir))
+					Directory.CreateDirectory(savedir);
+			}
+
+			return savedir;
+		}
+	}
+}
