@@ -3,7 +3,6 @@ namespace OGSNET.Plugins.GameYarou
 	using System;
 	using OGSNET.Plugin;
 	using System.ComponentModel.Composition;
-	using OGSNET.Plugin.Generic;
 
 	#region アセンブリ属性を表現する属性クラス
 	// MEF exports this class under both plugin interfaces; the launcher locates it by the PluginId

@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using OGSNET.Plugin;
-using OGSNET.Plugins.Utility;
 
 namespace OGSNET.Plugins.Hangame {
     [ExportMetadata("PluginId", "Hangame.Arad"), Export(typeof(IGamePlugin)), Export(typeof(IPlugin))]

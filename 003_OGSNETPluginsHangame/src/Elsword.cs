@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using OGSNET.Plugin;
-using OGSNET.Plugins.Utility;
 
 namespace OGSNET.Plugins.Hangame {
     [Export(typeof(IPlugin)), ExportMetadata("PluginId", "Hangame.Elsword"), Export(typeof(IGamePlugin))]

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using OGSNET.Plugin;
-using OGSNET.Plugins.Utility;
 
 namespace OGSNET.Plugins.Hangame {
     [Export(typeof(IPlugin)), Export(typeof(IOperationPlugin)), ExportMetadata("PluginId", "Hangame")]

@@ -321,10 +321,13 @@ namespace OGSNET
             {
                 case OGSNET.Plugin.CallbackStatus.Message:
                 case OGSNET.Plugin.CallbackStatus.GameMessage:
+                case OGSNET.Plugin.CallbackStatus.Notice:
+                case OGSNET.Plugin.CallbackStatus.Progress:
                     return "メッセージ";
                 case OGSNET.Plugin.CallbackStatus.Warning:
                     return "警告";
                 case OGSNET.Plugin.CallbackStatus.Error:
+                case OGSNET.Plugin.CallbackStatus.Failure:
                     return "エラー";
                 default:
                     return "";

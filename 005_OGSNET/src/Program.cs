@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using CommandLine;
@@ -5,6 +6,19 @@ using CommandLine.Text;
 
 namespace OGSNET
 {
+    static class Program
+    {
+        /// <summary>
+        /// アプリケーションのメイン エントリ ポイントです。
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Parser.Default.ParseArguments(args, CommandLineOption.GetInstance());
+            Application.Run(new MainForm());
+        }
+    }
+
     /// <summary>
     /// Class to hold the configuration from the command line options
     /// </summary>
@@ -15,17 +29,17 @@ namespace OGSNET
         /// <summary>
         /// No short name, so this switch is given only in its long form.
         /// </summary>
-        [Option(null, "PluginDebug")]
-        public bool PluginDebug;
+        [Option("PluginDebug")]
+        public bool PluginDebug { get; set; }
 
-        [Option("i", "PluginId")]
-        public string PluginId;
+        [Option('i', "PluginId")]
+        public string PluginId { get; set; }
 
-        [Option("u", "UserName")]
-        public string UserName;
+        [Option('u', "UserName")]
+        public string UserName { get; set; }
 
-        [Option("p", "Password")]
-        public string Password;
+        [Option('p', "Password")]
+        public string Password { get; set; }
         /// <summary>
         /// Private so GetInstance is the only way to get an object, keeping one shared copy for the
         /// whole program.

@@ -200,21 +200,21 @@ namespace OGSNET.Plugins
 			}
 
 			/// <summary>
-			/// Forwards a child add-on's reports to the caller's callback, downgrading End to
-			/// Notice so the host does not see the whole run as finished; success runs only after
-			/// that report, and only for End.
+			/// Forwards a child add-on's reports to the caller's callback, downgrading End (or
+			/// Success, which some add-ons end with) to Notice so the host does not see the whole
+			/// run as finished; success runs only after that report, and only for End or Success.
 			/// </summary>
 			private void StartCallback(CallbackStatus status, String message)
 			{
-				CallbackStatus originalStatus = status;
-				if (status == CallbackStatus.End)
+				bool isEnd = status == CallbackStatus.End || status == CallbackStatus.Success;
+				if (isEnd)
 				{
 					status = CallbackStatus.Notice;
 				}
 
 				startCallbackOriginal(status, message);
 
-				if (originalStatus == CallbackStatus.End)
+				if (isEnd)
 				{
 					success();
 				}

@@ -9,6 +9,9 @@ namespace OGSNET.Browser {
 
 			this.ScriptErrorsSuppressed = true;
 
+			// Mono's engines have no ActiveX instance, so no security manager is registered there.
+			if (Type.GetType("Mono.Runtime") != null) return;
+
 			Com.IServiceProvider wb = this.ActiveXInstance as Com.IServiceProvider;
 			object objSm;
 			wb.QueryService(
