@@ -70,7 +70,7 @@ namespace OGSNET
 			{
 				if (other.UserName == null)
 				{
-					return 0;
+					return this.PluginId.CompareTo(other.PluginId);
 				}
 				return 1;
 			}
