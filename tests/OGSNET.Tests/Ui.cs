@@ -58,6 +58,7 @@ namespace OGSNET.Tests
                     var home = Path.Combine(Path.GetTempPath(), "ogsnet-tests-" + Guid.NewGuid().ToString("N"));
                     Directory.CreateDirectory(home);
                     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+                    CommandLineOption.GetInstance().PluginDebug = false;
                     Messages.Clear();
                     dialogs.Clear();
                     dialogError = null;

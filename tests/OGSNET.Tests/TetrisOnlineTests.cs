@@ -1,0 +1,48 @@
+using Xunit;
+
+namespace OGSNET.Tests
+{
+    /// <summary>TetrisOnline through the main window and the IE stand-in, against the sites server.</summary>
+    public class TetrisOnlineTests
+    {
+        private const string Id = "TetrisOnline.TetrisOnline";
+
+        [Fact]
+        public void LogsInAndStartsTheGame()
+        {
+            Ui.Run(() =>
+            {
+                Sites.Reset();
+                var log = Sites.Start(Id, "tetris-user", "ゲームを開始します。", new AccountData(Id, "tetris-user", "tetris-pass"));
+                Assert.Contains("メッセージ : ログインに成功しました。", log);
+                Assert.DoesNotContain("ログアウト", log);
+                Assert.Equal(new[] { "login tetrisonline tetris-user", "launch tetrisonline tetrisonline tetris-user" }, Sites.Log);
+            });
+        }
+
+        [Fact]
+        public void WrongPasswordIsAnError()
+        {
+            Ui.Run(() =>
+            {
+                Sites.Reset();
+                Sites.Start(Id, "tetris-user", "エラー : ログインに失敗しました。ユーザー名もしくはパスワードが違います。", new AccountData(Id, "tetris-user", "wrong"));
+                Assert.Equal(new[] { "login-failed tetrisonline tetris-user" }, Sites.Log);
+            });
+        }
+
+        [Fact]
+        public void LoggedInUserIsLoggedOutFirstInDebugStart()
+        {
+            Ui.Run(() =>
+            {
+                Sites.Reset();
+                Sites.Debug(Id, "tetris-user", "tetris-pass", "ゲームを開始します。");
+                var log = Sites.Debug(Id, "tetris-user", "tetris-pass", "ゲームを開始します。");
+                Assert.Contains("ログアウトに成功しました。", log);
+                Assert.Equal(new[] { "login tetrisonline tetris-user", "launch tetrisonline tetrisonline tetris-user",
+                    "logout tetrisonline tetris-user", "login tetrisonline tetris-user", "launch tetrisonline tetrisonline tetris-user" }, Sites.Log);
+            });
+        }
+    }
+}
