@@ -56,9 +56,9 @@ namespace OGSNET.Plugins.Mgame
             // selects the outcome.
             AddAction("http://www.mgame.jp/login_error.html", LoginError);
             AddAction("http://www.mgame.jp/", EndLogin);
-            // Submits only when the page's goLogin script returns true; the cast throws if the
-            // script returns a non-boolean.
-            if ((bool)Document.InvokeScript("goLogin"))
+            // Submits only when the page's goLogin script returns true: a boolean from IE, the text
+            // "true" or "false" from Mono's InvokeScript; Convert reads both.
+            if (Convert.ToBoolean(Document.InvokeScript("goLogin")))
                 forms[0].InvokeMember("submit");
             else
                 Error("エムゲームへのログインに失敗しました。");

@@ -11,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace SitesServer
@@ -32,12 +33,20 @@ namespace SitesServer
 		private static readonly List<string[]> accounts = new List<string[]>();
 		private static string logFile;
 
+		/// <summary>Run when the tests end every session (/__reset).</summary>
+		public static event Action Reset;
+
 		public static void Main(string[] args)
 		{
 			foreach (var line in File.ReadAllLines(args[1]).Where(l => l.Trim() != "" && !l.StartsWith("#")))
 				accounts.Add(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
 			logFile = args.Length > 2 ? args[2] : null;
 			TetrisOnline.Add();
+			GameOn.Add();
+			GameYarou.Add();
+			Hangame.Add();
+			Mgame.Add();
+			Plaync.Add();
 
 			var listener = new HttpListener();
 			listener.Prefixes.Add("http://*:" + args[0] + "/");
@@ -68,17 +77,18 @@ namespace SitesServer
 			{
 				// for tests: every session ends, as when the server starts again
 				sessions.Clear();
+				Reset?.Invoke();
 				Log("reset");
 			}
 			Func<Call, string> page;
-			string html = pages.TryGetValue(call.Host + call.Path, out page) ? page(call) : null;
-			if (html == null && context.Response.RedirectLocation == null && call.Path != "/__reset")
+			string html = pages.TryGetValue(call.Host + call.Path, out page) ? page(call) : call.Path == "/__reset" ? "" : null;
+			if (html == null)
 			{
 				context.Response.StatusCode = 404;
 				html = Html("Not Found", "<p>" + HttpUtility.HtmlEncode(call.Url) + "</p>");
 			}
-			Console.WriteLine(request.HttpMethod + " " + call.Url + " " + context.Response.StatusCode);
-			byte[] data = Encoding.UTF8.GetBytes(html ?? "");
+			Console.WriteLine(request.HttpMethod + " " + call.Url + " " + context.Response.StatusCode + " [" + request.Headers["Cookie"] + "]");
+			byte[] data = Encoding.UTF8.GetBytes(html);
 			context.Response.ContentType = "text/html; charset=utf-8";
 			context.Response.OutputStream.Write(data, 0, data.Length);
 		}
@@ -92,7 +102,7 @@ namespace SitesServer
 		public static string Redirect(Call call, string url)
 		{
 			call.Context.Response.Redirect(url);
-			return null;
+			return "";
 		}
 
 		public static void Log(string text)
@@ -137,6 +147,27 @@ namespace SitesServer
 				return;
 			sessions.Remove(site + call.Context.Request.Cookies[site + "_session"].Value);
 			Log("logout " + site + " " + user);
+		}
+
+		/// <summary>On the portal: hands the session on to a partner site's address (sso=...).</summary>
+		public static string Hand(Call call, string site, string url)
+		{
+			var cookie = call.Context.Request.Cookies[site + "_session"];
+			return Redirect(call, url + (url.Contains("?") ? "&" : "?") + "sso=" + (cookie == null ? "" : cookie.Value));
+		}
+
+		/// <summary>
+		/// On a partner site: takes a handed session as its own cookie and loads the address again
+		/// without it; else, without a session, asks the portal for it. Null when the page is shown.
+		/// </summary>
+		public static string Take(Call call, string site, string domain, string portal)
+		{
+			if (call.Query["sso"] != null)
+			{
+				call.Context.Response.AppendHeader("Set-Cookie", site + "_session=" + call.Query["sso"] + "; domain=" + domain + "; path=/");
+				return Redirect(call, Regex.Replace(call.Url, "[?&]sso=[^&]*$", ""));
+			}
+			return User(call, site) == null && portal != null ? Redirect(call, "http://" + portal + "/sso?to=" + Uri.EscapeDataString(call.Url)) : null;
 		}
 
 		/// <summary>Launches a game for the session's user (logged); without a session, it is refused.</summary>
