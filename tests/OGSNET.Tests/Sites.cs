@@ -29,7 +29,7 @@ namespace OGSNET.Tests
 
         /// <summary>
         /// Saves the accounts, opens the main window, picks the game and the user, presses 開始 and
-        /// waits until the log box shows the text. The main window's log box is returned.
+        /// waits until the log box or the server's log shows the text. The log box is returned.
         /// </summary>
         public static string Start(string gameId, string userName, string until, params AccountData[] accounts)
         {
@@ -52,11 +52,17 @@ namespace OGSNET.Tests
             Ui.Find<Button>(main, "btnStart").PerformClick();
 
             var log = Ui.Find<TextBox>(main, "txtLog");
-            bool done = Ui.WaitFor(() => log.Text.Contains(until));
-            Ui.WaitFor(() => false, 300);
+            bool done = Ui.WaitFor(() => log.Text.Contains(until) || File.ReadAllText(LogFile).Contains(until));
+            Ui.WaitFor(() => false, 500);
             Log = File.ReadAllLines(LogFile);
-            Assert.True(done, "no 「" + until + "」 in the log box:\n" + log.Text);
+            Assert.True(done, "no 「" + until + "」 in the log box or the server's log:\n" + log.Text);
             return log.Text;
+        }
+
+        /// <summary>An operator's account, and games put on the list, which are offered that account.</summary>
+        public static AccountData[] Operator(string operatorId, string userName, string password, params string[] games)
+        {
+            return games.Select(g => new AccountData(g)).Concat(new[] { new AccountData(operatorId, userName, password) }).ToArray();
         }
 
         /// <summary>Runs a plugin as --PluginDebug does, and waits until the log box shows the text.</summary>
