@@ -16,6 +16,9 @@ namespace OGSNET.Tests
     {
         private static string LogFile { get { return Environment.GetEnvironmentVariable("OGSNET_SITES_LOG"); } }
 
+        /// <summary>The main window of the last Start.</summary>
+        public static MainForm Main { get; private set; }
+
         /// <summary>The server's log lines since the last Reset.</summary>
         public static string[] Log { get; private set; }
 
@@ -40,7 +43,7 @@ namespace OGSNET.Tests
             storage.Accounts.AddRange(accounts);
             storage.Save();
 
-            var main = new MainForm();
+            var main = Main = new MainForm();
             main.Show();
             var games = Ui.Find<ComboBox>(main, "cmbGame");
             var operations = Ui.Find<ComboBox>(main, "cmbOperation");

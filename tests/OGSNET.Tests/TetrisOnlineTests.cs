@@ -1,3 +1,7 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace OGSNET.Tests
@@ -17,6 +21,17 @@ namespace OGSNET.Tests
                 Assert.Contains("メッセージ : ログインに成功しました。", log);
                 Assert.DoesNotContain("ログアウト", log);
                 Assert.Equal(new[] { "login tetrisonline tetris-user", "launch tetrisonline tetrisonline tetris-user" }, Sites.Log);
+
+                // PluginTimeout ms after 開始, the timer disposes the plugin's browser
+                var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                var browser = (WebBrowser)typeof(MainForm).GetField("Browser", flags).GetValue(Sites.Main);
+                var timer = (Timer)typeof(MainForm).GetField("Timer", flags).GetValue(Sites.Main);
+                Assert.True(timer.Enabled);
+                Assert.Equal(60000, timer.Interval);
+                typeof(MainForm).GetMethod("Timer_Tick", flags).Invoke(Sites.Main, new object[] { timer, EventArgs.Empty });
+                Assert.True(browser.IsDisposed);
+                Assert.False(timer.Enabled);
+                Assert.DoesNotContain(browser, Sites.Main.Controls.Cast<Control>());
             });
         }
 
