@@ -133,7 +133,7 @@ namespace Mono.WebKit
 			if (target != null && name == "submit")
 				return Submit(target.Dom);
 			if (target != null && name == "click")
-				return Click(target.Dom);
+				return ClickOn(target.Dom);
 			if (name == "eval")
 				return Run(args.Substring(1, args.Length - 2));
 			var values = Regex.Matches(args, "\"[^\"]*\"|[^,]+").Cast<Match>().Select(m => m.Value.Trim()).Select(a =>
@@ -182,7 +182,7 @@ namespace Mono.WebKit
 		}
 
 		/// <summary>Runs the element's onclick; then a link around it is followed, or a submit button sends its form.</summary>
-		internal string Click(AngleSharp.Dom.IElement element)
+		internal string ClickOn(AngleSharp.Dom.IElement element)
 		{
 			string onclick = element.GetAttribute("onclick");
 			if (onclick != null && Run("(function () {" + onclick + "})()") == "false")
@@ -285,7 +285,7 @@ namespace Mono.WebKit
 		internal JsElement(Document page, AngleSharp.Dom.IElement dom) { this.page = page; this.dom = dom; }
 		public string value { get => Element.Wrap(page, dom).GetAttribute("value"); set => Element.Wrap(page, dom).SetAttribute("value", value); }
 		public void submit() => page.Submit(dom);
-		public void click() => page.Click(dom);
+		public void click() => page.ClickOn(dom);
 	}
 
 	/// <summary>location, as page scripts see it.</summary>
