@@ -87,7 +87,7 @@ namespace SitesServer
 				context.Response.StatusCode = 404;
 				html = Html("Not Found", "<p>" + HttpUtility.HtmlEncode(call.Url) + "</p>");
 			}
-			Console.WriteLine(request.HttpMethod + " " + call.Url + " " + context.Response.StatusCode + " [" + request.Headers["Cookie"] + "]");
+			Console.WriteLine(request.HttpMethod + " " + call.Url + " " + context.Response.StatusCode);
 			byte[] data = Encoding.UTF8.GetBytes(html);
 			context.Response.ContentType = "text/html; charset=utf-8";
 			context.Response.OutputStream.Write(data, 0, data.Length);

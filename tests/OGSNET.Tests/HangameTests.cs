@@ -31,6 +31,7 @@ namespace OGSNET.Tests
                 var accounts = Sites.Operator("Hangame", "hangame-user", "wrong", "Hangame.Elsword");
                 var log = Sites.Start("Hangame.Elsword", "hangame-user", "エラー : ログインに失敗しました。", accounts);
                 Assert.DoesNotContain("画像認証", log);
+                // the second wrong password in a row
                 Sites.Start("Hangame.Elsword", "hangame-user", "login-failed hangame hangame-user\nlogin-failed", accounts);
                 log = Sites.Start("Hangame.Elsword", "hangame-user", "エラー : 連続してログインに失敗したため、画像認証を要求されています。", accounts);
                 Assert.DoesNotContain("launch", string.Join("\n", Sites.Log));
