@@ -73,15 +73,18 @@ namespace SitesServer
 			var call = new Call { Context = context, Host = request.Headers["Host"].Split(':')[0], Path = request.Url.AbsolutePath, Query = request.QueryString };
 			using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
 				call.Form = HttpUtility.ParseQueryString(reader.ReadToEnd());
+			Func<Call, string> page;
+			string html = null;
 			if (call.Path == "/__reset")
 			{
 				// for tests: every session ends, as when the server starts again
 				sessions.Clear();
 				Reset?.Invoke();
 				Log("reset");
+				html = "";
 			}
-			Func<Call, string> page;
-			string html = pages.TryGetValue(call.Host + call.Path, out page) ? page(call) : call.Path == "/__reset" ? "" : null;
+			else if (pages.TryGetValue(call.Host + call.Path, out page))
+				html = page(call);
 			if (html == null)
 			{
 				context.Response.StatusCode = 404;
@@ -135,9 +138,15 @@ namespace SitesServer
 			}
 			string id = Guid.NewGuid().ToString("N");
 			sessions[site + id] = user;
-			call.Context.Response.AppendHeader("Set-Cookie", site + "_session=" + id + "; domain=" + domain + "; path=/");
+			SetSession(call, site, domain, id);
 			Log("login " + site + " " + user);
 			return true;
+		}
+
+		/// <summary>The site's session cookie, for all hosts of the domain.</summary>
+		private static void SetSession(Call call, string site, string domain, string id)
+		{
+			call.Context.Response.AppendHeader("Set-Cookie", site + "_session=" + id + "; domain=" + domain + "; path=/");
 		}
 
 		public static void LogOut(Call call, string site)
@@ -164,7 +173,7 @@ namespace SitesServer
 		{
 			if (call.Query["sso"] != null)
 			{
-				call.Context.Response.AppendHeader("Set-Cookie", site + "_session=" + call.Query["sso"] + "; domain=" + domain + "; path=/");
+				SetSession(call, site, domain, call.Query["sso"]);
 				return Redirect(call, Regex.Replace(call.Url, "[?&]sso=[^&]*$", ""));
 			}
 			return User(call, site) == null && portal != null ? Redirect(call, "http://" + portal + "/sso?to=" + Uri.EscapeDataString(call.Url)) : null;
