@@ -212,10 +212,10 @@ namespace OGSNET
             {
                 foreach (var account in this.AccountData[operationId])
                 {
-                    if (account.IsEnable && (!this.AccountData[operation.First].Contains(account)))
+                    var newAccount = account;
+                    newAccount.PluginId = operation.First;
+                    if (account.IsEnable && (!this.AccountData[operation.First].Contains(newAccount)))
                     {
-                        var newAccount = account;
-                        newAccount.PluginId = operation.First;
                         accounts.Add(newAccount);
                     }
                 }

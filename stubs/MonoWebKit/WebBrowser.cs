@@ -73,7 +73,9 @@ namespace Mono.WebKit
 		public bool Forward() { return false; }
 		public void Home() { Go("about:blank"); }
 		public void Reload() { Go(document.Url); }
-		public void Reload(ReloadOption option) { Reload(); }
+		// None is Mono's Refresh(IfExpired), which Mono calls when a control's Enabled changes (a modal
+		// dialog opening); a page never expires here, so it stays, as IE keeps it. Proxy and Full reload.
+		public void Reload(ReloadOption option) { if (option != ReloadOption.None) Reload(); }
 		public void Stop() { loadId++; }
 		public void Go(int index) { }
 		public void Go(int index, bool relative) { }

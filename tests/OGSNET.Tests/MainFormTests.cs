@@ -51,6 +51,7 @@ namespace OGSNET.Tests
                 AddInSettings(main,
                     new[] { "GameOn", "alice", "pw1" },
                     new[] { "GameOn.Allods" },
+                    new[] { "GameOn.Allods", "alice", "pw1" },
                     new[] { "GameOn.Tenjouhi" },
                     new[] { "Mgame", "carol", "pw3" },
                     new[] { "TetrisOnline.TetrisOnline", "bob", "pw2" });
@@ -62,6 +63,8 @@ namespace OGSNET.Tests
                 main.Show();
                 Assert.Equal(new[] { "ゲームオン", "テトリスオンライン" }, Items(main, "cmbOperation"));
                 Assert.Equal(new[] { "ALLODS ONLINE", "新・天上碑" }, Items(main, "cmbGame"));
+                // the game's own alice, and not the operator's alice a second time
+                Assert.Equal(new[] { "alice" }, Items(main, "cmbAccount"));
                 var account = (AccountData)Ui.Find<ComboBox>(main, "cmbAccount").SelectedItem;
                 Assert.Equal(new AccountData("GameOn.Allods", "alice", "pw1"), account);
 

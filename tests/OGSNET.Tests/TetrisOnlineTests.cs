@@ -22,6 +22,12 @@ namespace OGSNET.Tests
                 Assert.DoesNotContain("ログアウト", log);
                 Assert.Equal(new[] { "login tetrisonline tetris-user", "launch tetrisonline tetrisonline tetris-user" }, Sites.Log);
 
+                // 設定 opened and closed while the plugin's browser still stands does not run its page again
+                Ui.OnDialog<SettingForm>(form => Ui.Find<Button>(form, "btnOK").PerformClick());
+                Ui.Find<Button>(Sites.Main, "btnSetting").PerformClick();
+                Ui.WaitFor(() => false, 1000);
+                Assert.Equal(Sites.Log, System.IO.File.ReadAllLines(Environment.GetEnvironmentVariable("OGSNET_SITES_LOG")));
+
                 // PluginTimeout ms after 開始, the timer disposes the plugin's browser
                 var flags = BindingFlags.NonPublic | BindingFlags.Instance;
                 var browser = (WebBrowser)typeof(MainForm).GetField("Browser", flags).GetValue(Sites.Main);
