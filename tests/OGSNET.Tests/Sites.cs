@@ -14,7 +14,7 @@ namespace OGSNET.Tests
     /// </summary>
     public static class Sites
     {
-        private static string LogFile { get { return Environment.GetEnvironmentVariable("OGSNET_SITES_LOG"); } }
+        public static string LogFile { get { return Environment.GetEnvironmentVariable("OGSNET_SITES_LOG"); } }
 
         /// <summary>The main window of the last Start.</summary>
         public static MainForm Main { get; private set; }

@@ -26,7 +26,7 @@ namespace OGSNET.Tests
                 Ui.OnDialog<SettingForm>(form => Ui.Find<Button>(form, "btnOK").PerformClick());
                 Ui.Find<Button>(Sites.Main, "btnSetting").PerformClick();
                 Ui.WaitFor(() => false, 1000);
-                Assert.Equal(Sites.Log, System.IO.File.ReadAllLines(Environment.GetEnvironmentVariable("OGSNET_SITES_LOG")));
+                Assert.Equal(Sites.Log, System.IO.File.ReadAllLines(Sites.LogFile));
 
                 // PluginTimeout ms after 開始, the timer disposes the plugin's browser
                 var flags = BindingFlags.NonPublic | BindingFlags.Instance;
