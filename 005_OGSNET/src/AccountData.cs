@@ -74,6 +74,10 @@ namespace OGSNET
 				}
 				return 1;
 			}
+			if (other.UserName == null)
+			{
+				return -1;
+			}
 			if (this.UserName != other.UserName)
 			{
 				return this.UserName.CompareTo(other.UserName);

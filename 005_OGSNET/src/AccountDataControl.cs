@@ -70,7 +70,14 @@ namespace OGSNET {
 				CryptoStreamMode.Read
 			);
 
-			Accounts = (List<AccountData>)bf.Deserialize(cs);
+			try {
+				Accounts = (List<AccountData>)bf.Deserialize(cs);
+			} catch {
+				// A file that cannot be read still gives back its handle.
+				fs.Dispose();
+				scp.Dispose();
+				throw;
+			}
 
 			cs.Close();
 			cs.Dispose();

@@ -252,7 +252,6 @@ namespace OGSNET
                 return;
             }
             var webBrowser = new Browser.WebBrowserEx();
-            this.Browser = webBrowser;
             webBrowser.Visible = false;
 
             PluginStartInfo pluginStartInfo = new PluginStartInfo();
@@ -276,6 +275,7 @@ namespace OGSNET
             {
                 this.PluginTimeout();
             }
+            this.Browser = webBrowser;
             this.Timer.Start();
             this.PluginStarter = new PluginStarter(plugin.Value, pluginStartInfo);
         }
@@ -307,7 +307,8 @@ namespace OGSNET
 
         private IPlugin GetPlugin(string pluginId)
         {
-            return this.PluginControl.GetPlugin(pluginId).Value;
+            var plugin = this.PluginControl.GetPlugin(pluginId);
+            return plugin == null ? null : plugin.Value;
         }
 
         private void AddLog(string message)

@@ -50,8 +50,9 @@ namespace OGSNET {
 				return null;
 
 			// あり
-			pluginList.Sort();
-			// Returns null when no plugin has this ID; otherwise the last entry after sorting.
+			pluginList.Sort((x, y) => new System.Version(x.Value.GetPluginInfo().Version.ToString())
+				.CompareTo(new System.Version(y.Value.GetPluginInfo().Version.ToString())));
+			// Returns null when no plugin has this ID; otherwise the one of the highest version.
 			return pluginList.Last();
 		}
 

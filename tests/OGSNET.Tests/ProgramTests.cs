@@ -31,6 +31,9 @@ namespace OGSNET.Tests
                 Assert.Equal("テトリスオンライン", control.GetPlugin<IGamePlugin>("TetrisOnline.TetrisOnline").Value.GetGameInfo().GameName);
                 Assert.Equal("GameYarou", control.GetPlugin<IGamePlugin>("GameYarou.Dekaron").Value.GetGameInfo().OperationId);
                 Assert.Null(control.GetPlugin("gameon"));
+                // one id exported twice, as by a plugin assembly copied under a second name
+                var twice = control.GetPlugins().Concat(control.GetPlugins()).ToArray();
+                Assert.Equal("TetrisOnline.TetrisOnline", PluginControl.GetPlugin(twice, "TetrisOnline.TetrisOnline").Metadata.PluginId);
             });
         }
     }
