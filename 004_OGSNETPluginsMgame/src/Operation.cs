@@ -71,6 +71,7 @@ namespace OGSNET.Plugins.Mgame
 
         private void EndLogin()
         {
+            ClearAction();
             EndPlugin("エムゲームへのログインに成功しました。");
         }
     }

@@ -80,6 +80,7 @@ namespace OGSNET.Plugins.Plaync
 
         void EndLogin()
         {
+            ClearAction();
             EndPlugin("plaync へのログインに成功しました。");
         }
 

@@ -29,6 +29,7 @@ namespace OGSNET.Plugins.Plaync
             // Runs the game's start script inside the loaded page, so each subclass must set
             // GameStartScript.
             Document.InvokeScript("eval", new object[] { GameStartScript });
+            EndPlugin("ゲームを開始します。");
         }
 
         protected string GameStartScript { get; set; }

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace OGSNET.Tests
@@ -14,6 +17,12 @@ namespace OGSNET.Tests
                 var accounts = Sites.Operator("Plaync", "plaync-user", "plaync-pass", "Plaync.AION", "Plaync.Driftcity");
                 var log = Sites.Start("Plaync.AION", "plaync-user", "launch plaync aion plaync-user", accounts);
                 Assert.Contains("メッセージ : plaync へのログインに成功しました。", log);
+                Assert.Contains(" : ゲームを開始します。", log);
+                // the portal's page loaded again after the start logs in and starts nothing again
+                var browser = (WebBrowser)typeof(MainForm).GetField("Browser", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Sites.Main);
+                browser.Navigate("http://www.plaync.jp/index.nc");
+                Ui.WaitFor(() => false, 1000);
+                Assert.Equal(Sites.Log, File.ReadAllLines(Sites.LogFile));
                 log = Sites.Start("Plaync.Driftcity", "plaync-user", "launch plaync driftcity plaync-user", accounts);
                 Assert.Contains("メッセージ : plaync からのログアウトに成功しました。", log);
                 Assert.Equal(new[] { "login plaync plaync-user", "launch plaync aion plaync-user", "logout plaync plaync-user",
