@@ -1,6 +1,4 @@
 using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using Xunit;
 
 namespace OGSNET.Tests
@@ -18,8 +16,7 @@ namespace OGSNET.Tests
                 var log = Sites.Start("Mgame.Hero", "mgame-user", "launch mgame hero mgame-user", accounts);
                 Assert.Contains("メッセージ : エムゲームへのログインに成功しました。", log);
                 // the portal's top page loaded again after the start starts nothing again
-                var browser = (WebBrowser)typeof(MainForm).GetField("Browser", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Sites.Main);
-                browser.Navigate("http://www.mgame.jp/");
+                Sites.Browser.Navigate("http://www.mgame.jp/");
                 Ui.WaitFor(() => false, 1000);
                 Assert.Equal(Sites.Log, File.ReadAllLines(Sites.LogFile));
                 Sites.Start("Mgame.Yulgang", "mgame-user", "launch mgame nkonline mgame-user", accounts);

@@ -1,6 +1,4 @@
 using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using Xunit;
 
 namespace OGSNET.Tests
@@ -19,8 +17,7 @@ namespace OGSNET.Tests
                 Assert.Contains("メッセージ : plaync へのログインに成功しました。", log);
                 Assert.Contains(" : ゲームを開始します。", log);
                 // the portal's page loaded again after the start logs in and starts nothing again
-                var browser = (WebBrowser)typeof(MainForm).GetField("Browser", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Sites.Main);
-                browser.Navigate("http://www.plaync.jp/index.nc");
+                Sites.Browser.Navigate("http://www.plaync.jp/index.nc");
                 Ui.WaitFor(() => false, 1000);
                 Assert.Equal(Sites.Log, File.ReadAllLines(Sites.LogFile));
                 log = Sites.Start("Plaync.Driftcity", "plaync-user", "launch plaync driftcity plaync-user", accounts);

@@ -19,6 +19,12 @@ namespace OGSNET.Tests
         /// <summary>The main window of the last Start.</summary>
         public static MainForm Main { get; private set; }
 
+        /// <summary>The plugin's browser in the main window of the last Start.</summary>
+        public static WebBrowser Browser
+        {
+            get { return (WebBrowser)typeof(MainForm).GetField("Browser", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main); }
+        }
+
         /// <summary>The server's log lines since the last Reset.</summary>
         public static string[] Log { get; private set; }
 

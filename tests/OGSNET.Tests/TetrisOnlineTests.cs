@@ -29,15 +29,15 @@ namespace OGSNET.Tests
                 Assert.Equal(Sites.Log, System.IO.File.ReadAllLines(Sites.LogFile));
 
                 // 開始 again before the timer ends: the first start's browser goes, the new one stays in the window
-                var flags = BindingFlags.NonPublic | BindingFlags.Instance;
-                var first = (WebBrowser)typeof(MainForm).GetField("Browser", flags).GetValue(Sites.Main);
+                var first = Sites.Browser;
                 Ui.Find<Button>(Sites.Main, "btnStart").PerformClick();
                 Assert.True(Ui.WaitFor(() => System.IO.File.ReadAllLines(Sites.LogFile).Length == 5));
-                var browser = (WebBrowser)typeof(MainForm).GetField("Browser", flags).GetValue(Sites.Main);
+                var browser = Sites.Browser;
                 Assert.True(first.IsDisposed);
                 Assert.Contains(browser, Sites.Main.Controls.Cast<Control>());
 
                 // PluginTimeout ms after 開始, the timer disposes the plugin's browser
+                var flags = BindingFlags.NonPublic | BindingFlags.Instance;
                 var timer = (Timer)typeof(MainForm).GetField("Timer", flags).GetValue(Sites.Main);
                 Assert.True(timer.Enabled);
                 Assert.Equal(60000, timer.Interval);
