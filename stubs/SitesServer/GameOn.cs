@@ -1,4 +1,4 @@
-// GameOn's sites for the sites server (see Server.cs), written from 001_OGSNETPluginsGameOn:
+// GameOn's sites for the sites server (see Server.cs), written from OGSNET.Plugins.GameOn:
 // the gamechu.jp portal, ALLODS ONLINE, 新・天上碑, and PRIUS ONLINE on its own domain.
 namespace SitesServer
 {

@@ -1,4 +1,4 @@
-// GameYarou's sites for the sites server (see Server.cs), written from 002_OGSNETPluginsGameYarou:
+// GameYarou's sites for the sites server (see Server.cs), written from OGSNET.Plugins.GameYarou:
 // the gameyarou.jp portal, its games, and the partner log-in of the nexon.co.jp games.
 namespace SitesServer
 {

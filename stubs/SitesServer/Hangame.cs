@@ -1,4 +1,4 @@
-// Hangame's sites for the sites server (see Server.cs), written from 003_OGSNETPluginsHangame:
+// Hangame's sites for the sites server (see Server.cs), written from OGSNET.Plugins.Hangame:
 // the hangame.co.jp portal, エルソード, and アラド戦記 on arad.jp.
 using System.Collections.Generic;
 

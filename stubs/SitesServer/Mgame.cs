@@ -1,4 +1,4 @@
-// Mgame's sites for the sites server (see Server.cs), written from 004_OGSNETPluginsMgame:
+// Mgame's sites for the sites server (see Server.cs), written from OGSNET.Plugins.Mgame:
 // the mgame.jp portal and its eight games.
 namespace SitesServer
 {

@@ -1,4 +1,4 @@
-// Plaync's sites for the sites server (see Server.cs), written from 006_OGSNETPluginsPlaync:
+// Plaync's sites for the sites server (see Server.cs), written from OGSNET.Plugins.Plaync:
 // the plaync.jp portal, its games, and ドリフトシティ・ブースト on arario.jp.
 namespace SitesServer
 {

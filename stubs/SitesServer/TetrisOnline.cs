@@ -1,4 +1,4 @@
-// TetrisOnline's site for the sites server (see Server.cs), written from 008_OGSNETPluginsTetrisOnline.
+// TetrisOnline's site for the sites server (see Server.cs), written from OGSNET.Plugins.TetrisOnline.
 namespace SitesServer
 {
 	public static class TetrisOnline
