@@ -322,7 +322,7 @@ namespace OGSNET
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button1_Click(object sender, System.EventArgs e)
+        private void btnOK_Click(object sender, System.EventArgs e)
         {
             lock (this)
             {
