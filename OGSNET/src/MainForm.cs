@@ -133,16 +133,16 @@ namespace OGSNET
 
             foreach (var pair in this.OperationNameTable)
             {
-                bool result = false;
-                foreach (var operation in pair.Value)
+                bool hasGame = false;
+                foreach (var pluginId in pair.Value)
                 {
-                    if (this.PluginControl.GetPlugin<IGamePlugin>(operation) != null)
+                    if (this.PluginControl.GetPlugin<IGamePlugin>(pluginId) != null)
                     {
-                        result = true;
+                        hasGame = true;
                         break;
                     }
                 }
-                if (result)
+                if (hasGame)
                 {
                     operationNames.Add(pair.Key);
                 }
@@ -167,22 +167,21 @@ namespace OGSNET
 
             var operationName = this.cmbOperation.Text;
             var games = this.PluginControl.GetPlugins<IGamePlugin>();
-            var operations = new List<StringPair>();
+            var gameNames = new List<StringPair>();
 
             foreach (var pluginId in this.OperationNameTable[operationName])
             {
                 var game = PluginControl.GetPlugin<IGamePlugin>(games, pluginId);
                 if (game != null)
                 {
-                    var operation = new StringPair(pluginId, game.Value.GetGameInfo().GameName);
-                    operations.Add(operation);
+                    gameNames.Add(new StringPair(pluginId, game.Value.GetGameInfo().GameName));
                 }
             }
-            operations.Sort();
+            gameNames.Sort();
 
-            foreach (var operation in operations)
+            foreach (var gameName in gameNames)
             {
-                this.cmbGame.Items.Add(operation);
+                this.cmbGame.Items.Add(gameName);
             }
             if (this.cmbGame.Items.Count > 0)
             {
@@ -195,10 +194,10 @@ namespace OGSNET
         {
             this.cmbAccount.Items.Clear();
 
-            var operation = (StringPair)this.cmbGame.SelectedItem;
+            var selectedGame = (StringPair)this.cmbGame.SelectedItem;
             List<AccountData> accounts = new List<AccountData>();
 
-            foreach (var account in this.AccountData[operation.First])
+            foreach (var account in this.AccountData[selectedGame.First])
             {
                 if (account.IsEnable)
                 {
@@ -206,15 +205,15 @@ namespace OGSNET
                 }
             }
 
-            var game = this.PluginControl.GetPlugin<IGamePlugin>(operation.First);
+            var game = this.PluginControl.GetPlugin<IGamePlugin>(selectedGame.First);
             var operationId = game.Value.GetGameInfo().OperationId;
             if (operationId != null && this.AccountData.ContainsKey(operationId))
             {
                 foreach (var account in this.AccountData[operationId])
                 {
                     var newAccount = account;
-                    newAccount.PluginId = operation.First;
-                    if (account.IsEnable && (!this.AccountData[operation.First].Contains(newAccount)))
+                    newAccount.PluginId = selectedGame.First;
+                    if (account.IsEnable && (!this.AccountData[selectedGame.First].Contains(newAccount)))
                     {
                         accounts.Add(newAccount);
                     }
@@ -402,7 +401,7 @@ namespace OGSNET
                     switch ((int)m.WParam)
                     {
                         case IDM_VERSION:
-                            MessageBox.Show(Application.ProductName + " v" + Application.ProductVersion.ToString(), "バージョン情報", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            MessageBox.Show(Application.ProductName + " v" + Application.ProductVersion, "バージョン情報", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             break;
                         case IDM_OFFICIAL_PAGE:
                             try
