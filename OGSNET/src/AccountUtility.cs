@@ -9,9 +9,7 @@ namespace OGSNET {
 			WindowsIdentity winID = WindowsIdentity.GetCurrent();
 			// Mono has no SID; its token is the Unix user id, given in the Unix-user SID form.
 			if (Type.GetType("Mono.Runtime") != null) return "S-1-22-1-" + winID.Token;
-			SecurityIdentifier computerSID = winID.User;
-			string sid = computerSID.ToString();
-			return sid;
+			return winID.User.ToString();
 		}
 
 		public static string GetSaveFolderPath() {
