@@ -41,8 +41,8 @@ namespace OGSNET.Plugins.GameYarou
             ClearAction();
             Notice("トップページのロードに成功しました。");
 
-            var Form = Document.GetElementById("LoginLeftForm");
-            if (Form == null)
+            var form = Document.GetElementById("LoginLeftForm");
+            if (form == null)
             {
                 Notice("ゲームヤロウからログアウトしています。");
                 // EndLogout runs once this navigation completes, and it calls back into this
@@ -52,18 +52,18 @@ namespace OGSNET.Plugins.GameYarou
             else
             {
                 Notice("ゲームヤロウへログインしています。");
-                var Username = Document.GetElementById("ID_user_id");
-                var Password = Document.GetElementById("ID_user_pwd");
+                var userName = Document.GetElementById("ID_user_id");
+                var password = Document.GetElementById("ID_user_pwd");
                 // Missing fields mean the page differs from the expected layout. Stop with an
                 // error instead of submitting nothing.
-                if (Username == null || Password == null)
+                if (userName == null || password == null)
                 {
                     Error("ゲームヤロウへのログインに失敗しました。");
                     return;
                 }
 
-                Username.SetAttribute("value", UserName);
-                Password.SetAttribute("value", base.Password);
+                userName.SetAttribute("value", UserName);
+                password.SetAttribute("value", Password);
                 // Register the handler before the script runs, since submitting may navigate away
                 // at once.
                 AddAction(new Regex(@"^http://www.gameyarou.jp/\?d_url="), EndLogin);
