@@ -30,7 +30,7 @@ namespace OGSNET.Plugins.Hangame {
             } else {
                 StartCallback(CallbackStatus.Progress, "ハンゲームにログインしています。");
                 AddAction(OperationInfo.Url, EndLogin);
-                AddAction("http://top.hangame.co.jp/login/loginfailed.nhn?type=lfc", Capture);
+                AddAction("http://top.hangame.co.jp/login/loginfailed.nhn?type=lfc", Captcha);
                 document.GetElementById("strmemberid").SetAttribute("value", Account.UserName);
                 var password = Account.Password;
                 document.GetElementById("strpassword").SetAttribute("value", password.Length > 8 ? password.Substring(0, 8) : password);
@@ -55,7 +55,7 @@ namespace OGSNET.Plugins.Hangame {
             LoadTopPage();
         }
 
-        private void Capture() {
+        private void Captcha() {
             StartCallback(CallbackStatus.Failure, "連続してログインに失敗したため、画像認証を要求されています。ブラウザから正常にログインできることを確かめた後、正しいユーザー名とパスワードでもう一度お試しください。");
         }
     }
