@@ -20,27 +20,27 @@ namespace OGSNET.Plugins.GameOn
 
         private void GameStart()
         {
-            var fdvs = Document.GetElementById(FlashId);
-            if (fdvs == null)
+            var flash = Document.GetElementById(FlashId);
+            if (flash == null)
             {
                 Error("ゲーム開始パラメーターが見つかりませんでした。");
                 return;
             }
-            var hes = fdvs.GetElementsByTagName("param").Cast<HtmlElement>();
+            var hes = flash.GetElementsByTagName("param").Cast<HtmlElement>();
             var flashvars = hes.Where(A => A.Name == "flashvars").Select(A => A.GetAttribute("value"));
-            var flag = false;
-            foreach (var ft in flashvars)
+            var found = false;
+            foreach (var value in flashvars)
             {
                 var r = new Regex(FlashvarsName + "=([^&]+)");
-                var m = r.Match(ft);
+                var m = r.Match(value);
                 if (m.Success)
                 {
                     Navigate(m.Groups[1].Value);
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
-            if (flag)
+            if (found)
             {
                 Notice("ゲームの起動に成功しました。");
             }
